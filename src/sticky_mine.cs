@@ -1,0 +1,71 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Mine that freezes the astronaut for freezeTime seconds.
+/// </summary>
+public class sticky_mine : MonoBehaviour
+{
+    public float freezeTime = 5f;
+    private Coroutine speedDownCoroutine;
+    public GameObject astronaut;
+    public float previousSpeed;
+
+    public void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.gameObject.CompareTag("astronaut"))
+        {
+            Debug.Log("Astronauta entra en la mina");
+            AstronautController _script = collision.gameObject.GetComponent<AstronautController>();
+            Debug.Log("El script es nulo: " + (_script == null));
+            // Only the antiTrap astronaut type reacts; an active shield absorbs the hit and is
+            // used up.
+            if (_script != null && _script.astronaut == astronautType.antiTrap && _script.shieldIsActive)
+            {
+                _script.shieldIsActive = false;
+                // Child 0's child 1 is the shield visual and child 2 the sticky effect.
+                _script.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
+                _script.InitCoroutine();
+            }
+            else if(_script != null && _script.astronaut == astronautType.antiTrap && !_script.shieldIsActive)
+            {
+                Debug.Log("Me ralentizo");
+                InitCoroutine(_script.transform.GetChild(0).GetChild(2).gameObject);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A second hit while frozen stops the freeze coroutine, which then never restores movement or
+    /// hides the effect.
+    /// </summary>
+    private void InitCoroutine(GameObject _stickyAnim)
+    {
+        if (speedDownCoroutine == null)
+            speedDownCoroutine = StartCoroutine(MyCoroutine(_stickyAnim));
+
+        else
+        {
+            StopCoroutine(speedDownCoroutine);
+            speedDownCoroutine = null;
+        }
+    }
+
+    /// <summary>
+    /// Movement goes through the astronaut field, not the collided object, so that field must hold
+    /// the astronaut.
+    /// </summary>
+    private IEnumerator MyCoroutine(GameObject _stickyAnim)
+    {
+        astronaut.GetComponent<PlayerController>().canMove = false;
+        _stickyAnim.SetActive(true);
+        yield return new WaitForSeconds(freezeTime);
+        astronaut.GetComponent<PlayerController>().canMove = true;
+        _stickyAnim.SetActive(false);
+        StopCoroutine(speedDownCoroutine);
+        speedDownCoroutine = null;
+        Destroy(gameObject);
+       
+    }
+}
