@@ -82,6 +82,8 @@ public class EggChecker : MonoBehaviour
                     manager.actionButton[0].interactable = CheckInteractable();
                     break;
             }
+            // The destroyed egg is no longer under the player, so the next press lays an egg.
+            eggDetected = false;
         }
         else
         {
