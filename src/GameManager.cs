@@ -245,6 +245,8 @@ public class GameManager : MonoBehaviour
         // Brief pause so the score panel is seen before the start panel opens above it.
         yield return new WaitForSeconds(.7f);
 
+        // Shows the final panel once the last round is over.
+        menuManager.OpenFinalPanel(false);
         menuManager.OpenStartPanel();
     }
 }

@@ -113,7 +113,7 @@ public class GameMenuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Pause mode only sets its text; the panel itself becomes visible only in the Final state.
+    /// Pause mode only sets its text; the panel becomes visible when pausing or in the Final state.
     /// </summary>
     public void OpenFinalPanel(bool _isPause)
     {
@@ -155,7 +155,7 @@ public class GameMenuManager : MonoBehaviour
 
         
 
-        if (GetComponent<GameManager>().state == GameState.Final)
+        if (_isPause || GetComponent<GameManager>().state == GameState.Final)
         {
             finalPanel.SetActive(true);
         }
@@ -164,6 +164,9 @@ public class GameMenuManager : MonoBehaviour
 
     public void MainMenu()
     {
+        PlayerDataManager.instance.currentRound = 1;
+        PlayerDataManager.instance.scorePlayer[0] = 0;
+        PlayerDataManager.instance.scorePlayer[1] = 0;
         SceneManager.LoadScene(0);
     }
 

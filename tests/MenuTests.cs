@@ -39,6 +39,12 @@ public class MenuTests
         PlayerDataManager data = PlayerDataManager.instance;
         Assert.Equal((4, 12, 7, 2), (data.maxRounds, data.roundTime, data.maxEggs, data.maxTrap));
         Assert.Contains("text RoundsValue: 4.7", host.Show());
+
+        TurnTests.Run(host, "type Name1 Ana", "type Name2 Bob", "click Play", "wait 1.5", "click Pause", "click MainMenu", "wait 0.1");
+        string screen = host.Show();
+        Assert.Contains("slider RoundTime: 12", screen);
+        Assert.Contains("text RoundsValue: 4", screen);
+        Assert.Contains("field Name4: Bob", screen);
     }
 
     [Fact]

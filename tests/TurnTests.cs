@@ -9,9 +9,9 @@ public class TurnTests
     /// <summary>
     /// From the menu to the alien's start panel.
     /// </summary>
-    internal static Host Begin(int _roundTime, int _eggs = 5)
+    internal static Host Begin(int _roundTime, int _eggs = 5, int _rounds = 3)
     {
-        return MenuTests.Play("type Name1 Ana", "type Name2 Bob", $"slide RoundTime {_roundTime}", $"slide Eggs {_eggs}", "click Play", "wait 1.5");
+        return MenuTests.Play("type Name1 Ana", "type Name2 Bob", $"slide RoundTime {_roundTime}", $"slide Eggs {_eggs}", $"slide Rounds {_rounds}", "click Play", "wait 1.5");
     }
 
     /// <summary>
