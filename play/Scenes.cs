@@ -81,7 +81,7 @@ public static class Scenes
         GameMenuManager menu = managers.AddComponent<GameMenuManager>();
         Audio("Game");
 
-        manager.cam = Make("Camera", null, 4, 3).AddComponent<Camera>();
+        manager.cam = Make("Camera").AddComponent<Camera>();
         manager.cam.transform.position = new Vector3(4, 3, -10);
         camera_follow follow = manager.cam.gameObject.AddComponent<camera_follow>();
 
