@@ -34,7 +34,9 @@ public class EggChecker : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        // Any collider leaving clears the flag, not just the tracked egg.
+        // Only the tracked egg leaving clears the flag; other colliders leave the button as it is.
+        if (collision.gameObject != egg) return;
+
         eggDetected = false;
 
         // Button state on leaving depends only on whether this player has eggs left to lay.

@@ -89,7 +89,7 @@ public class MainMenuManager : MonoBehaviour
     {
         PlayerDataManager.instance.playerName[_index] = playerName[_index + 2].text;
 
-        Debug.Log(playerName[_index].text);
+        Debug.Log(playerName[_index + 2].text);
     }
 
     /// <summary>

@@ -37,8 +37,8 @@ public class sticky_mine : MonoBehaviour
     }
 
     /// <summary>
-    /// A second hit while frozen stops the freeze coroutine, which then never restores movement or
-    /// hides the effect.
+    /// A second hit while frozen stops the freeze coroutine and starts it again, so the freeze
+    /// lasts freezeTime from the last hit.
     /// </summary>
     private void InitCoroutine(GameObject _stickyAnim)
     {
@@ -48,7 +48,7 @@ public class sticky_mine : MonoBehaviour
         else
         {
             StopCoroutine(speedDownCoroutine);
-            speedDownCoroutine = null;
+            speedDownCoroutine = StartCoroutine(MyCoroutine(_stickyAnim));
         }
     }
 

@@ -138,12 +138,17 @@ public class TurnTests
     {
         Host host = Begin(3, 1);
         Round(host);
-        Run(host, "click Action");
+        Walk(host, "Right", 1);
+        Manager(host).player1.GetComponent<AlienController>().mineSelected = 2;
+        Walk(host, "Left", 1);
+        Run(host, "click Mine", "click Action");
         EndRound(host);
         Round(host, "Faster");
 
+        // The fake mine under the egg vanishes as the astronaut arrives; the egg stays in range.
         Run(host, "press Left", "wait 1", "release Left", "press Down", "wait 1", "release Down", "wait 0.3");
         Assert.Contains("sprite AlienEgg at 1,1", host.Show());
+        Assert.DoesNotContain("FakeMine", host.Show());
         Run(host, "click Action");
         Assert.DoesNotContain("AlienEgg", host.Show());
         Assert.Equal((1, 0), (PlayerDataManager.instance.currentEggs[1], PlayerDataManager.instance.scorePlayer[0]));
@@ -183,19 +188,27 @@ public class TurnTests
         Assert.DoesNotContain("TeleportMineSprite", host.Show());
     }
 
+    /// <summary>
+    /// The alien takes the VOX at 4,5 and places a sticky mine at 6,5, then the astronaut picks
+    /// antiTrap.
+    /// </summary>
+    private static void PlaceStickyMine(Host _host)
+    {
+        Round(_host);
+        Walk(_host, "Up", 4);
+        Walk(_host, "Right", 3);
+        Manager(_host).player1.GetComponent<AlienController>().mineSelected = 1;
+        Walk(_host, "Right", 2);
+        Run(_host, "click Mine");
+        EndRound(_host);
+        Round(_host, "AntiTrap");
+    }
+
     [Fact]
     public void StickyMineFreezesUnlessTheShieldAbsorbsIt()
     {
         Host host = Begin(20);
-        Round(host);
-        AlienController alien = Manager(host).player1.GetComponent<AlienController>();
-        Walk(host, "Up", 4);
-        Walk(host, "Right", 3);
-        alien.mineSelected = 1;
-        Walk(host, "Right", 2);
-        Run(host, "click Mine");
-        EndRound(host);
-        Round(host, "AntiTrap");
+        PlaceStickyMine(host);
         PlayerController astronaut = Manager(host).player2;
         AstronautController shield = astronaut.GetComponent<AstronautController>();
 
@@ -215,6 +228,28 @@ public class TurnTests
         Run(host, "wait 10");
         Assert.True(shield.shieldIsActive);
         Assert.Contains("sprite Shield", host.Show());
+    }
+
+    [Fact]
+    public void StickyMineHitAgainDuringTheFreezeFreezesAfresh()
+    {
+        Host host = Begin(4);
+        PlaceStickyMine(host);
+        Walk(host, "Left", 1);
+        EndRound(host);
+        Round(host);
+        EndRound(host);
+
+        // The astronaut comes back on the mine, frozen until the countdown ends; stepping off and
+        // on again before the freeze is over freezes it afresh.
+        Round(host);
+        Walk(host, "Right", 1);
+        Walk(host, "Left", 1);
+        PlayerController astronaut = Manager(host).player2;
+        Assert.False(astronaut.canMove);
+        Run(host, "wait 5");
+        Assert.True(astronaut.canMove);
+        Assert.DoesNotContain("Sticky", host.Show());
     }
 
     [Fact]
