@@ -132,8 +132,8 @@ public class PlayerController : MonoBehaviour
     {
         if (player == playerType.Astronaut)
         {
-            // Cast to int: the astronaut type faster (0) moves at 8 and the other types at 4.
-            speed = (int)transform.GetComponent<AstronautController>().astronaut == 0 ? 8 : 4;
+            // The faster astronaut type moves at 8 and the other types at 4.
+            speed = transform.GetComponent<AstronautController>().astronaut == astronautType.faster ? 8 : 4;
         }
         else if (player == playerType.Alien)
             speed = 8;
