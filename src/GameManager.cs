@@ -127,7 +127,7 @@ public class GameManager : MonoBehaviour
                     player2.GetComponent<AstronautController>().astronaut_direction.gameObject.SetActive(false);
                     player2.GetComponent<AstronautController>().astronaut_position.gameObject.SetActive(false);
 
-                    GetComponent<GameMenuManager>().actionButton[0].interactable = checker[0].CheckInteractable();
+                    menuManager.actionButton[0].interactable = checker[0].CheckInteractable();
                     break;
                 case GameState.AstronautGame:
                     player1.gameObject.SetActive(false);
@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour
                     player2.GetComponent<AstronautController>().astronaut_direction.gameObject.SetActive(true);
                     player2.GetComponent<AstronautController>().astronaut_position.gameObject.SetActive(true);
 
-                    GetComponent<GameMenuManager>().actionButton[1].interactable = checker[1].CheckInteractable();
+                    menuManager.actionButton[1].interactable = checker[1].CheckInteractable();
                     break;
                 default:
                     break;

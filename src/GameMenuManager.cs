@@ -108,7 +108,7 @@ public class GameMenuManager : MonoBehaviour
     public void TypeOfAstronaut(int _index)
     {
         astronaut = (astronautType)_index;
-        GetComponent<GameManager>().player2.GetComponent<AstronautController>().astronaut = GetComponent<GameMenuManager>().astronaut;
+        GetComponent<GameManager>().player2.GetComponent<AstronautController>().astronaut = astronaut;
         GetComponent<GameManager>().canContinue = true;
     }
 
