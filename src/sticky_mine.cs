@@ -8,7 +8,7 @@ using UnityEngine;
 public class sticky_mine : MonoBehaviour
 {
     public float freezeTime = 5f;
-    private Coroutine speedDownCoroutine;
+    private Coroutine freezeCoroutine;
     public GameObject astronaut;
     public float previousSpeed;
 
@@ -42,13 +42,13 @@ public class sticky_mine : MonoBehaviour
     /// </summary>
     private void InitCoroutine(GameObject _stickyAnim)
     {
-        if (speedDownCoroutine == null)
-            speedDownCoroutine = StartCoroutine(MyCoroutine(_stickyAnim));
+        if (freezeCoroutine == null)
+            freezeCoroutine = StartCoroutine(CO_Freeze(_stickyAnim));
 
         else
         {
-            StopCoroutine(speedDownCoroutine);
-            speedDownCoroutine = StartCoroutine(MyCoroutine(_stickyAnim));
+            StopCoroutine(freezeCoroutine);
+            freezeCoroutine = StartCoroutine(CO_Freeze(_stickyAnim));
         }
     }
 
@@ -56,15 +56,15 @@ public class sticky_mine : MonoBehaviour
     /// Movement goes through the astronaut field, not the collided object, so that field must hold
     /// the astronaut.
     /// </summary>
-    private IEnumerator MyCoroutine(GameObject _stickyAnim)
+    private IEnumerator CO_Freeze(GameObject _stickyAnim)
     {
         astronaut.GetComponent<PlayerController>().canMove = false;
         _stickyAnim.SetActive(true);
         yield return new WaitForSeconds(freezeTime);
         astronaut.GetComponent<PlayerController>().canMove = true;
         _stickyAnim.SetActive(false);
-        StopCoroutine(speedDownCoroutine);
-        speedDownCoroutine = null;
+        StopCoroutine(freezeCoroutine);
+        freezeCoroutine = null;
         Destroy(gameObject);
        
     }
