@@ -27,7 +27,7 @@ public class MainMenuManager : MonoBehaviour
             InitializedData(i, optionsSlider[i]);
         }
 
-        InizializedPlayerName();
+        InitializePlayerName();
     }
 
     #region Transiciones
@@ -58,7 +58,7 @@ public class MainMenuManager : MonoBehaviour
     /// Each name fills two input fields, i and i + 2, so playerName needs twice as many fields as
     /// names.
     /// </summary>
-    public void InizializedPlayerName()
+    public void InitializePlayerName()
     {
         for (int i = 0; i < PlayerDataManager.instance.playerName.Length; i++)
         {
@@ -98,18 +98,18 @@ public class MainMenuManager : MonoBehaviour
     /// </summary>
     public void CheckInteractable()
     {
-        int _cache = 0;
+        int _filledNames = 0;
 
         for (int i = 0; i < PlayerDataManager.instance.playerName.Length; i++)
         {
             if (PlayerDataManager.instance.playerName[i] != "")
             {
-                _cache++;
+                _filledNames++;
                 Debug.Log(PlayerDataManager.instance.playerName[i]);
             }
         }
 
-        if(_cache == PlayerDataManager.instance.playerName.Length)
+        if(_filledNames == PlayerDataManager.instance.playerName.Length)
         {
             playButton.interactable = true;
         }
